@@ -1,4 +1,4 @@
-/* Stand-in for Windows' user32.dll: a tool runs in its host's process, so the owner window's is this one. */
+/* Stand-in for Windows' user32.dll: a tool runs in its host's process, so the owner window's process is this one. */
 #include <unistd.h>
 #include <sys/syscall.h>
 
