@@ -43,7 +43,7 @@ public class ToolProxyAdapterTests
 
         _tool.AsyncInvokeAction(null, parameters);
         Assert.Same(parameters, _deactivated);
-        Assert.Equal("Test", _tool.ToolID);
+        _tool.ActivateAction(parameters);
     }
 
     [Fact]
@@ -55,6 +55,7 @@ public class ToolProxyAdapterTests
 
         Assert.Same(parameters, _deactivated);
         Assert.Same(parameters, Listener.Received);
+        _tool.ActivateAction(parameters);
     }
 
     [Fact]

@@ -39,6 +39,7 @@ namespace Talrotro.OfficeTools.Infrastructure.Adapters
                     {
                         OnDeactivateAction(_activateActionParameters);
                         _appContext?.Dispose();
+                        _appContext = null;
                     }
                 });
             }
@@ -61,6 +62,7 @@ namespace Talrotro.OfficeTools.Infrastructure.Adapters
                 _appContext.Container.Resolve<IEventService>().PublishEvent("Closed", "Application", _activateActionParameters);
 
                 _appContext.Dispose();
+                _appContext = null;
             }
         }
 
