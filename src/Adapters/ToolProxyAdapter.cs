@@ -92,10 +92,7 @@ namespace Talrotro.OfficeTools.Infrastructure.Adapters
                 {
                     var paramValue = parameters[currentParamIndex++];
 
-                    var paramType = param.ParameterType;
-                    var value = paramType.GetValue(paramValue);
-
-                    invokeParams.Add(value);
+                    invokeParams.Add(param.ParameterType.GetValue(paramValue));
                 }
 
                 var objectInstance = _appContext.Container.Resolve<object>(type, resolveName);
