@@ -20,7 +20,7 @@ public class Listener
 
 public class ToolProxyAdapterTests
 {
-    private const string EventService = "Talrotro.OfficeTools.Infrastructure.Services.Contracts.IEventService, Talrotro.OfficeTools.Infrastructure";
+    private const string EventServiceType = "Talrotro.OfficeTools.Infrastructure.Services.Contracts.IEventService, Talrotro.OfficeTools.Infrastructure";
 
     private readonly ToolProxyAdapter _tool = new();
     private string[] _deactivated;
@@ -31,7 +31,7 @@ public class ToolProxyAdapterTests
         _tool.InitializeAction(null, IntPtr.Zero, "Test");
     }
 
-    private static string[] Publish(string source) => new[] { "Dark", EventService, "", "PublishEvent", "Closed", source, "bye" };
+    private static string[] Publish(string source) => new[] { "Dark", EventServiceType, "", "PublishEvent", "Closed", source, "bye" };
 
     [Fact]
     public void ClosingTheDialogDeactivatesTheTool()
@@ -63,7 +63,7 @@ public class ToolProxyAdapterTests
     {
         var error = new StringWriter();
         Console.SetError(error);
-        _tool.AsyncInvokeAction(null, new[] { "Dark", EventService, "", "Missing" });
+        _tool.AsyncInvokeAction(null, new[] { "Dark", EventServiceType, "", "Missing" });
 
         Assert.Contains("ToolProxyAdapter.AsyncInvokeAction", error.ToString());
     }
